@@ -93,6 +93,7 @@ namespace SetCoordinateSystem
                 Properties.Settings.Default["County"] = fcr.selectedCounty;
                 Properties.Settings.Default.Save();
             }                
+            fcr.Dispose();
         }
         /// <summary>
         /// These quick commands ignore their arguments and replace any system already assigned to
