@@ -59,8 +59,8 @@ namespace SetCoordinateSystem
     {
         public static void Dialog(string unparsed)
         {
-            ModelReference mr = (ModelReference)Utilities.ComApp.ActiveModelReference;
-            Bentley.Interop.MicroStationDGN.GeographicCoordinateSystem gcs = (Bentley.Interop.MicroStationDGN.GeographicCoordinateSystem)mr.GetGCS(true);
+            ModelReference mr = Utilities.ComApp.ActiveModelReference;
+            Bentley.Interop.MicroStationDGN.GeographicCoordinateSystem gcs = mr.GetGCS(true);
             string activeCs = string.Empty;
             // A model with no coordinate system passes an empty name to the selector.
             if (gcs != null)
