@@ -90,7 +90,7 @@ namespace SetCoordinateSystem
                 // The county is saved only when the dialog is confirmed, so cancelling keeps the
                 // previous choice. It is a per-user setting that pre-fills the selector the next
                 // time this command runs.
-                Properties.Settings.Default["County"] = fcr.selectedCounty;
+                Properties.Settings.Default.County = fcr.selectedCounty;
                 Properties.Settings.Default.Save();
             }                
             fcr.Dispose();
