@@ -75,8 +75,7 @@ namespace SetCoordinateSystem
 
             fcr.Refresh();
 
-            DialogResult rslt = fcr.ShowDialog();
-            if (rslt == DialogResult.OK)
+            if (fcr.ShowDialog() == DialogResult.OK)
             {
                 coordinateSystem = fcr.coordinateSystem;
 
